@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Boss bullet that removes 8 HP per hit, independent of level.
+/// </summary>
+public class BulletBoss8 : MonoBehaviour
+{
+    //총알 충돌 함수
+    void OnTriggerEnter2D(Collider2D coll)
+    {
+        if (coll.tag == "Player")
+        {
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+           coll.gameObject.GetComponent<HullShip>().DecreaseHP();
+
+            Die();
+        }
+    }
+
+    public void Die()
+    {
+        CancelInvoke("Die");
+        ObjectPool.current.PoolObject(gameObject);
+    }
+
+    void OnEnable()
+    {
+        // Returns to the pool after 5 seconds unless it hits the player earlier.
+        Invoke("Die", 5);
+    }
+
+}

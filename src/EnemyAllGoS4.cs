@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// Same formation as EnemyAllGo, but it holds Enemy, Enemy01Ctrl and Enemy02Ctrl ships disabled
+/// until the player touches it.
+/// </summary>
+public class EnemyAllGoS4 : MonoBehaviour {
+
+    private Transform target;
+    public float speed;
+    bool MeetCheck = true;
+
+    private void Start() {
+        target = GameObject.FindGameObjectWithTag("Player").transform;
+        Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
+
+        foreach (Enemy enemy in allEnemies){
+            enemy.GetComponent<Enemy>().enabled = false;
+        }
+
+        // Each type is switched off separately; a child with several scripts is hit by each
+        // matching loop.
+        Enemy01Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy01Ctrl>();
+
+        foreach (Enemy01Ctrl enemy in allEnemies1){
+            enemy.GetComponent<Enemy01Ctrl>().enabled = false;
+        }
+
+        Enemy02Ctrl[] allEnemies2 = GetComponentsInChildren<Enemy02Ctrl>();
+
+        foreach (Enemy02Ctrl enemy in allEnemies2){
+            enemy.GetComponent<Enemy02Ctrl>().enabled = false;
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D coll){
+        if(coll.tag =="Player"){
+            // The break-up waits for the next Update, and movement stops from that frame.
+            MeetCheck = false;
+        }
+    }
+
+    private void Update() {
+        if(MeetCheck){
+            float step = speed * Time.deltaTime;
+            Vector3 dir = target.position - transform.position;
+            transform.position = Vector3.MoveTowards(transform.position, target.position, step);
+            transform.rotation = Quaternion.LookRotation(Vector3.forward, dir);
+
+        } else{
+            Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
+
+            foreach (Enemy enemy in allEnemies){
+                enemy.GetComponent<Enemy>().enabled = true;
+                // Ships are detached in type order, and each later search sees only ships not yet
+                // moved, so none is handled twice.
+                enemy.transform.SetParent(transform.parent);
+            }
+            
+            Enemy01Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy01Ctrl>();
+
+            foreach (Enemy01Ctrl enemy in allEnemies1){
+                enemy.GetComponent<Enemy01Ctrl>().enabled = true;
+                enemy.transform.SetParent(transform.parent);
+            }
+
+            Enemy02Ctrl[] allEnemies2 = GetComponentsInChildren<Enemy02Ctrl>();
+
+            foreach (Enemy02Ctrl enemy in allEnemies2){
+                enemy.GetComponent<Enemy02Ctrl>().enabled = true;
+                enemy.transform.SetParent(transform.parent);
+            }
+            // The group object is destroyed only after every ship has been moved out from under
+            // it.
+            Destroy(gameObject);
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class SpaceShip : MonoBehaviour
+{
+    protected int currentHP;
+
+    public int MaxHP;
+
+    public float ShootDelay;
+
+    public GameObject BulletPrefab;
+
+    public float bulletSpeed;
+
+    /// <summary>
+    /// Stays null when ShootDelay is zero, so Shooting must not be called on such a ship.
+    /// </summary>
+    private Transform[] FirePos = null;
+
+    public GameObject ExplosionPrefab;
+    public Transform spawnPoint;
+
+    /// <summary>
+    /// Assumes the pool always returns an explosion; a null result would throw here.
+    /// </summary>
+    protected void Explode()
+    {
+        GameObject obj = ObjectPool.current.GetObject(this.ExplosionPrefab);
+        obj.transform.position = base.transform.position;
+        obj.transform.rotation = base.transform.rotation;
+        obj.SetActive(true);
+    }
+    public void Shooting()
+    {
+        // Every direct child is treated as a fire point, so adding any other child object also
+        // makes it fire.
+        for (int i = 0; i < FirePos.Length; i++)
+        {
+            GameObject bullets = ObjectPool.current.GetObject(this.BulletPrefab);
+
+            if (bullets != null)
+            {
+                bullets.transform.position = FirePos[i].position;
+                bullets.transform.rotation = FirePos[i].rotation;
+                // Pooled bullets keep their old velocity, so it is cleared before reuse.
+                bullets.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
+                bullets.SetActive(true);
+                AudioCtrl.current.FireBullets(bullets.transform.position);
+            }
+        }
+    }
+    public void Start()
+    {
+        // A zero delay marks a ship that never shoots, and it skips fire point collection.
+        if (this.ShootDelay == 0)
+        {
+            return;
+        }
+        FirePos = new Transform[transform.childCount];
+        for (int i = 0; i < this.transform.childCount; i++)
+        {
+            FirePos[i] = this.transform.GetChild(i);
+        }
+    }
+}

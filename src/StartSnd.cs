@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class StartSnd : MonoBehaviour
+{
+
+    public AudioClip introSnd;
+    public AudioClip buttonSnd;
+    void Start()
+    {
+    }
+
+    /// <summary>
+    /// Both sounds play at the world origin, so their volume does not depend on any object's
+    /// position.
+    /// </summary>
+    public void introSndBtn()
+    {
+        AudioSource.PlayClipAtPoint(introSnd, new Vector3(0, 0, 0));
+    }    
+    
+    public void buttonSndBtn()
+    {
+        AudioSource.PlayClipAtPoint(buttonSnd, new Vector3(0, 0, 0));
+    }
+}
