@@ -200,12 +200,14 @@ public class AudioCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// BGMusic2 starts 1.5 seconds after the request; if music is switched off within that time,
-    /// the coroutine still enables it afterwards.
+    /// BGMusic2 starts 1.5 seconds after the request, unless music has been switched off within
+    /// that time.
     /// </summary>
     IEnumerator BGMusic2Play() {
         yield return new WaitForSeconds(1.5f);
-        BGMusic2.SetActive(true);
+        if (GameManager.current.BackSound) {
+            BGMusic2.SetActive(true);
+        }
     }
 
     /// <summary>

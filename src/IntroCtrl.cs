@@ -32,7 +32,7 @@ public class IntroCtrl : MonoBehaviour
             Destroy(gameObject);
         }
 
-        // langNum 1 is Korean, 2 English and 3 Japanese; any other language falls back to 3.
+        // langNum 1 is Korean, 2 Japanese and 3 English; any other language falls back to 3.
         if (Application.systemLanguage == SystemLanguage.Korean)
         {
             langNum = 1;
@@ -40,12 +40,12 @@ public class IntroCtrl : MonoBehaviour
         }
         else if (Application.systemLanguage == SystemLanguage.English)
         {
-            langNum = 2;
+            langNum = 3;
             Debug.Log("This system is in English." + langNum);
         }
         else if (Application.systemLanguage == SystemLanguage.Japanese)
         {
-            langNum = 3;
+            langNum = 2;
             Debug.Log("This system is in Japanese." + langNum);
         }
         else

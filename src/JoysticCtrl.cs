@@ -33,8 +33,8 @@ public class JoysticCtrl : MonoBehaviour
     /// </summary>
     private Vector2 WorldToCanvasPosition(RectTransform canvas, Camera camera, Vector3 position)
     {
-        //World point and viewport point
-        Vector2 temp = camera.WorldToViewportPoint(position);
+        //Screen point to viewport point
+        Vector2 temp = camera.ScreenToViewportPoint(position);
         Debug.Log("temp : "+temp);
         //Subtract the origin
         temp.x *= canvas.sizeDelta.x;

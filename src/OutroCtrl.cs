@@ -28,12 +28,12 @@ public class OutroCtrl : MonoBehaviour {
         else if (Application.systemLanguage == SystemLanguage.Japanese)
         {
             langNum = 2;
-            Debug.Log("This system is in English." + langNum);
+            Debug.Log("This system is in Japanese." + langNum);
         }
         else if (Application.systemLanguage == SystemLanguage.English)
         {
             langNum = 3;
-            Debug.Log("This system is in Japanese." + langNum);
+            Debug.Log("This system is in English." + langNum);
         }
         else
         {

@@ -45,10 +45,10 @@ public class TypeWriterEffect : MonoBehaviour {
         // never called.
         for (int i = 0; i < fullText.Length; i++)
         {
-            currentText = fullText.Substring(0, i);
+            currentText = fullText.Substring(0, i + 1);
             this.GetComponent<Text>().text = currentText;
-            // The scene advance fires on the last step, before its delay, not after the text is
-            // fully shown.
+            // The scene advance fires on the last step, once the whole line shows, before its
+            // delay.
             if (i == fullText.Length -1)
             {
                 IntroCtrl.current.sNum++;

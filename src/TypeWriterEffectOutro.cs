@@ -32,12 +32,12 @@ public class TypeWriterEffectOutro : MonoBehaviour {
         else if (Application.systemLanguage == SystemLanguage.Japanese)
         {
             langNum2 = 2;
-            Debug.Log("This system is in English." + langNum2);
+            Debug.Log("This system is in Japanese." + langNum2);
         }
         else if (Application.systemLanguage == SystemLanguage.English)
         {
             langNum2 = 3;
-            Debug.Log("This system is in Japanese." + langNum2);
+            Debug.Log("This system is in English." + langNum2);
         }
         else
         {
