@@ -348,6 +348,8 @@ namespace UnityEngine
 
         internal static void Clear()
         {
+            time = 0;
+            accumulator = 0;
             foreach (GameObject g in objects.Where(g => g.transform.parent is null).ToArray()) DestroyNow(g);
             objects.Clear();
             invokes.Clear();
@@ -371,7 +373,7 @@ namespace UnityEngine
         /// <summary>The errors that Unity would log: exceptions in scripts, messages with no receiver.</summary>
         public static readonly List<string> errors = new List<string>();
 
-        /// <summary>Game time since the start, in seconds.</summary>
+        /// <summary>Game time since the scene was loaded, in seconds.</summary>
         public static float time => (float)World.time;
 
         /// <summary>
