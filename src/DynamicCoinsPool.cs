@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,26 +12,16 @@ public class DynamicCoinsPool : MonoBehaviour
     /// </summary>
     public GameObject silverCoin;
 
-    List<GameObject> silverCoins = new List<GameObject>();
-
     void Awake()
     {
         instance = this;
     }
 
     /// <summary>
-    /// An inactive coin; a new one is instantiated when all are in use.
+    /// An inactive coin, from the scene's ObjectPool.
     /// </summary>
     public GameObject GetSilverCoin()
     {
-        silverCoins.RemoveAll(coin => coin == null);
-        GameObject freeCoin = silverCoins.Find(coin => !coin.activeSelf);
-        if (freeCoin == null)
-        {
-            freeCoin = Instantiate(silverCoin);
-            freeCoin.SetActive(false);
-            silverCoins.Add(freeCoin);
-        }
-        return freeCoin;
+        return ObjectPool.current.GetObject(silverCoin);
     }
 }

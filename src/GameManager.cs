@@ -86,9 +86,9 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// 12345 gives "12,345".
     /// </summary>
-    public string GetThousandCommaText(int data)
+    public string GetThousandCommaText(int num)
     {
-        return data.ToString("#,##0", System.Globalization.CultureInfo.InvariantCulture);
+        return num.ToString("#,##0", System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>

@@ -54,7 +54,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
 
         /// <summary>A RectTransform among the types makes it the object's transform.</summary>
