@@ -209,13 +209,14 @@ namespace UnityEngine
             return c;
         }
 
-        /// <summary>Copies a script's public fields and a stand-in's state; references into the
-        /// original's hierarchy point at the clone's counterparts.</summary>
+        /// <summary>Copies a script's public fields and a stand-in's state, enabled included;
+        /// references into the original's hierarchy point at the clone's counterparts.</summary>
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
             {
+                if (t == typeof(MonoBehaviour)) continue;
                 bool engine = t.Assembly == typeof(World).Assembly;
                 foreach (FieldInfo f in t.GetFields(flags).Where(f => (f.IsPublic || engine) && !f.IsNotSerialized && !f.IsInitOnly))
                 {
