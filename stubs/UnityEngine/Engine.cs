@@ -104,8 +104,7 @@ namespace UnityEngine
             if (m == null) return false;
             try
             {
-                object result = m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 1 ? new[] { arg } : null, null);
-                if (result is IEnumerator routine) StartCoroutine(b, routine);
+                m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 1 ? new[] { arg } : null, null);
             }
             catch (Exception e)
             {
@@ -415,7 +414,6 @@ namespace UnityEngine
         {
             GameObject g = new GameObject(name, rect);
             g.transform.Link(parent.transform);
-            g.transform.localPosition = Vector3.zero;
             return g;
         }
 
