@@ -206,6 +206,8 @@ public static class Scenes
             Component c = g.AddComponent(type);
             Wire(c, tuning);
             if (c is SpaceShipEnemy) Child(g, "FirePos", 0, 0.5f);
+            // A script that takes the player's touch as a trigger is on a ship whose collider is one.
+            if (type.GetMethod("OnTriggerEnter2D", BindingFlags.Instance | BindingFlags.NonPublic) != null) g.GetComponent<CircleCollider2D>().isTrigger = true;
         }
         return g;
     }

@@ -40,10 +40,11 @@ public class AutoCannon : MonoBehaviour {
         // Nearest first, so targets[0] is the closest enemy.
         targets.Sort((c1, c2) => Vector3.Distance(transform.position, c1.transform.position).CompareTo(Vector3.Distance(transform.position, c2.transform.position)));
 
-        // With an empty list, target keeps the previous value; a destroyed target tests false
-        // below and stops the firing.
+        // With an empty list there is no target, so the firing stops.
         if (targets.Count > 0) { //적이 한명 이상이라면
             target = targets[0];
+        } else {
+            target = null;
         }
 
         timer += Time.deltaTime;

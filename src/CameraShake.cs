@@ -18,13 +18,16 @@ public class CameraShake : MonoBehaviour
     }
 
     /// <summary>
-    /// Calling this during a shake restarts the timer and captures the already displaced position
-    /// as the new origin.
+    /// Calling this during a shake restarts the timer and keeps the origin captured when the
+    /// shake began.
     /// </summary>
     public void ShakeIt()   // 흔들림 시작에 필요한 것들 총집합
     {
         shakeTimer = shakeTime;                                 // 시간 넣기
-        originalPos = camTransform.localPosition;               // 원 위치 끌어오기
+        if (!active)
+        {
+            originalPos = camTransform.localPosition;           // 원 위치 끌어오기
+        }
         active = true;
     }
 

@@ -151,10 +151,10 @@ public class Enemy02CtrlBoss : MonoBehaviour {
 
     /// <summary>
     /// Touching the player body costs one hit each time the trigger is entered, not each frame of
-    /// overlap.
+    /// overlap, and none while the ship blinks after a hit.
     /// </summary>
     void OnTriggerEnter2D(Collider2D coll){
-        if(coll.tag == "Player"){
+        if(coll.tag == "Player" && !coll.gameObject.GetComponent<HullShip>().immortality){
             coll.gameObject.GetComponent<HullShip>().DecreaseHP();
         }
     }

@@ -42,16 +42,15 @@ public class EnemyAllGoS2 : MonoBehaviour {
 
         } else{
             Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
+            // Both searches run before any ship is detached, so a ship with both scripts is found
+            // by each.
+            Enemy02Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy02Ctrl>();
 
             foreach (Enemy enemy in allEnemies){
                 enemy.GetComponent<Enemy>().enabled = true;
-                // Once detached, a ship is no longer a child, so the Enemy02Ctrl search below
-                // cannot find it again.
                 enemy.transform.SetParent(transform.parent);
             }
             
-            Enemy02Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy02Ctrl>();
-
             foreach (Enemy02Ctrl enemy in allEnemies1){
                 enemy.GetComponent<Enemy02Ctrl>().enabled = true;
                 enemy.transform.SetParent(transform.parent);

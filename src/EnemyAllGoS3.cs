@@ -42,16 +42,15 @@ public class EnemyAllGoS3 : MonoBehaviour {
 
         } else{
             Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
+            // Both searches run before any ship is detached, so a ship with both scripts is found
+            // by each.
+            Enemy01Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy01Ctrl>();
 
             foreach (Enemy enemy in allEnemies){
                 enemy.GetComponent<Enemy>().enabled = true;
-                // Once detached, a ship is no longer a child, so the Enemy01Ctrl search below
-                // cannot find it again.
                 enemy.transform.SetParent(transform.parent);
             }
             
-            Enemy01Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy01Ctrl>();
-
             foreach (Enemy01Ctrl enemy in allEnemies1){
                 enemy.GetComponent<Enemy01Ctrl>().enabled = true;
                 enemy.transform.SetParent(transform.parent);

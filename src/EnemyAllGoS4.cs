@@ -49,22 +49,20 @@ public class EnemyAllGoS4 : MonoBehaviour {
 
         } else{
             Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
+            // Every search runs before any ship is detached, so a ship with several scripts is
+            // found by each.
+            Enemy01Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy01Ctrl>();
+            Enemy02Ctrl[] allEnemies2 = GetComponentsInChildren<Enemy02Ctrl>();
 
             foreach (Enemy enemy in allEnemies){
                 enemy.GetComponent<Enemy>().enabled = true;
-                // Ships are detached in type order, and each later search sees only ships not yet
-                // moved, so none is handled twice.
                 enemy.transform.SetParent(transform.parent);
             }
             
-            Enemy01Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy01Ctrl>();
-
             foreach (Enemy01Ctrl enemy in allEnemies1){
                 enemy.GetComponent<Enemy01Ctrl>().enabled = true;
                 enemy.transform.SetParent(transform.parent);
             }
-
-            Enemy02Ctrl[] allEnemies2 = GetComponentsInChildren<Enemy02Ctrl>();
 
             foreach (Enemy02Ctrl enemy in allEnemies2){
                 enemy.GetComponent<Enemy02Ctrl>().enabled = true;

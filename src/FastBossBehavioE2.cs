@@ -212,8 +212,9 @@ public class FastBossBehavioE2 : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D coll)
     {
         // Fires only when a collider enters the trigger, so a player resting against the boss
-        // loses HP once per entry; the Player object needs a HullShip component.
-        if(coll.tag == "Player")
+        // loses HP once per entry, and none while it blinks; the Player object needs a HullShip
+        // component.
+        if(coll.tag == "Player" && !coll.gameObject.GetComponent<HullShip>().immortality)
         {
             coll.gameObject.GetComponent<HullShip>().DecreaseHP();
         }

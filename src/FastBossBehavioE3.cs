@@ -231,8 +231,9 @@ public class FastBossBehavioE3 : MonoBehaviour
     //Наказание для игрока если он столкнулся с боссом
     private void OnTriggerEnter2D(Collider2D coll)
     {
-        // Needs a HullShip on the Player object; damage applies once per trigger entry.
-        if(coll.tag == "Player")
+        // Needs a HullShip on the Player object; damage applies once per trigger entry, outside
+        // the blink after a hit.
+        if(coll.tag == "Player" && !coll.gameObject.GetComponent<HullShip>().immortality)
         {
             coll.gameObject.GetComponent<HullShip>().DecreaseHP();
         }

@@ -271,7 +271,7 @@ public class FastBossBehavioE4 : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D coll)
     {
-        if (coll.tag == "Player")
+        if (coll.tag == "Player" && !coll.gameObject.GetComponent<HullShip>().immortality)
         {
             // Assumes any collider tagged "Player" carries a HullShip component.
             coll.gameObject.GetComponent<HullShip>().DecreaseHP();

@@ -216,7 +216,7 @@ public class FastBossBehavioE7 : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D coll)
     {
-        if (coll.tag == "Player")
+        if (coll.tag == "Player" && !coll.gameObject.GetComponent<HullShip>().immortality)
         {
             // Assumes a HullShip component on anything tagged "Player".
             coll.gameObject.GetComponent<HullShip>().DecreaseHP();

@@ -12,7 +12,7 @@ public class HullShip : MonoBehaviour {
     public bool playing;
 
     private float timer;
-    private bool immortality;
+    public bool immortality;
     /// <summary>
     /// Seconds of invulnerability after a hit that does not destroy the ship.
     /// </summary>

@@ -111,8 +111,11 @@ public class EnemyTests
         Play.Fresh();
         Play.Stage(shield: 100);
         Formations.Sr2_Team5();
-        Host.Step();
         GameObject group = Play.Named("Sr2_Team5(Clone)").Single();
+        // One ship carries all three scripts.
+        group.transform.Find("Ship1").gameObject.AddComponent<Enemy>();
+        group.transform.Find("Ship1").gameObject.AddComponent<Enemy02Ctrl>();
+        Host.Step();
         Assert.All(group.GetComponentsInChildren<MonoBehaviour>().Where(b => b is Enemy || b is Enemy01Ctrl || b is Enemy02Ctrl), b => Assert.False(b.enabled));
         Vector3 start = group.transform.position;
         Host.StepSeconds(1);
@@ -134,6 +137,9 @@ public class EnemyTests
         Formations.Sr_Team3();
         Formations.Sr2_Team3();
         Formations.Sr_Team5();
+        // A ship of each carries a chaser's script beside its own.
+        Play.Named("Sr2_Team3(Clone)").Single().transform.Find("Ship0").gameObject.AddComponent<Enemy>();
+        Play.Named("Sr_Team5(Clone)").Single().transform.Find("Ship1").gameObject.AddComponent<Enemy>();
         Host.Step();
         GameObject[] groups = Host.Objects().Where(g => g.name.StartsWith("Sr") && g.transform.parent == null).ToArray();
         Assert.Equal(new[] { "Sr_Team3(Clone)", "Sr2_Team3(Clone)", "Sr_Team5(Clone)" }, groups.Select(g => g.name));
@@ -142,7 +148,9 @@ public class EnemyTests
         foreach (GameObject group in groups) group.transform.position = new Vector3(1, 0, 0);
         Host.Step(3);
         Assert.All(groups, g => Assert.True(g == null));
-        Assert.Equal(11, Host.Objects().Count(g => g.name.StartsWith("Ship") && g.transform.parent == null));
+        GameObject[] ships = Host.Objects().Where(g => g.name.StartsWith("Ship") && g.transform.parent == null).ToArray();
+        Assert.Equal(11, ships.Length);
+        Assert.All(ships.SelectMany(s => s.GetComponentsInChildren<Behaviour>()), b => Assert.True(b.enabled));
         Assert.Empty(Host.errors);
     }
 
@@ -241,6 +249,28 @@ public class EnemyTests
             Assert.NotEqual(start, boss.transform.position);
             Assert.Contains(Host.Objects(), g => g.name.StartsWith("BossBullet"));
             Assert.Empty(Host.errors);
+        }
+    }
+
+    [Fact]
+    public void Bosses_TouchingTheShipCostsAShieldPointButNotWhileItBlinks()
+    {
+        foreach (string level in new[] { "S_lv2_3", "S_lv3_3", "S_lv4_3", "S_lv5_5", "S_lv6_5", "S_lv7_5" })
+        {
+            Play.Fresh();
+            Play.Stage(level, shield: 10);
+            GameObject boss = Host.Objects().Single(g => g.name.StartsWith("FinalBoss"));
+            boss.SetActive(true);
+            HullShip hull = Object.FindObjectOfType<HullShip>();
+
+            boss.transform.position = Vector3.zero;
+            Host.Step(2);
+            Assert.Equal(9, hull.shieldNum);
+            boss.transform.position = new Vector3(0, 9, 0);
+            Host.Step(2);
+            boss.transform.position = Vector3.zero;
+            Host.Step(2);
+            Assert.Equal(9, hull.shieldNum);
         }
     }
 

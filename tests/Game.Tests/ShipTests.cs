@@ -167,6 +167,8 @@ public class ShipTests
         Host.Step();
         float offset = Vector3.Distance(cam.position, new Vector3(1.5f, -1, -10));
         Assert.InRange(offset, 0.0001f, 0.7f * 0.4f);
+        // A second hit mid-shake shakes on from the same place.
+        Object.FindObjectOfType<CameraShake>().ShakeIt();
         Host.StepSeconds(0.5f);
         Assert.Equal(new Vector3(1.5f, -1, -10), cam.position);
     }
