@@ -428,7 +428,6 @@ namespace UnityEngine
         public static void StepSeconds(float seconds) => Step((int)Math.Ceiling(seconds / frameTime - 1e-4));
 
         public static void PointerDown(Vector2 position) => Input.Press(position);
-        public static void PointerMove(Vector2 position) => Input.Move(position);
         public static void PointerUp() => Input.Release();
 
         public static void SetLayerName(int layer, string name) => LayerMask.names[layer] = name;

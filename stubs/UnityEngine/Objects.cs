@@ -232,9 +232,7 @@ namespace UnityEngine
             Quaternion rot = rotation;
             World.ChangeActive(gameObject, () =>
             {
-                parentTransform?.children.Remove(this);
-                parentTransform = parent;
-                parent?.children.Add(this);
+                Link(parent);
                 position = pos;
                 rotation = rot;
                 localScl = parent is null ? scale : Divide(scale, parent.lossyScale);

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static Vector3 mousePosition => pointer;
 
         internal static void Press(Vector2 position) { pointer = position; down = true; }
-        internal static void Move(Vector2 position) { pointer = position; }
         internal static void Release() { up = true; }
         internal static void EndFrame() { down = false; up = false; }
     }
