@@ -62,9 +62,10 @@ public static class Scenes
 
     static AudioClip Clip(string name) => AudioClip.Create(name, 1, 1, 44100, false);
 
-    static GameObject Bullet<T>(string name) where T : Component
+    /// <summary>An enemy bullet: placeholder art, a small trigger and the enemy bullet layer.</summary>
+    public static GameObject Bullet<T>(GameObject g) where T : Component
     {
-        GameObject g = Body(Host.Prefab(name), 0.15f, true);
+        Body(g, 0.15f, true);
         g.layer = EnemyBulletLayer;
         g.AddComponent<T>();
         return g;
@@ -245,7 +246,7 @@ public static class Scenes
         GameObject playerBullet = Host.Prefab("PlayerBullet");
         playerBullet.AddComponent<SpriteRenderer>();
         playerBullet.AddComponent<Rigidbody2D>();
-        GameObject bullet = Bullet<Bullet>("EnemyBullet");
+        GameObject bullet = Bullet<Bullet>(Host.Prefab("EnemyBullet"));
         GameObject mine = Ship(Host.Prefab("Mine"), 5, new Dictionary<string, object>());
         Dictionary<string, object> tuning = Tuning(bullet, bullet, mine, explosion);
 
@@ -340,7 +341,7 @@ public static class Scenes
         {
             string planet = level.Substring(4, 1);
             Type bossType = typeof(GameManager).Assembly.GetType(planet == "1" ? "FastBossBehavio" : "FastBossBehavioE" + planet);
-            GameObject finalBoss = Boss(Obj("FinalBoss " + bossType.Name, 0, 9), bossType, waypoints, Tuning(Bullet<BulletBoss8>("BossBullet8"), Bullet<BulletBoss5>("BossBullet5"), mine, explosion));
+            GameObject finalBoss = Boss(Obj("FinalBoss " + bossType.Name, 0, 9), bossType, waypoints, Tuning(Bullet<BulletBoss8>(Host.Prefab("BossBullet8")), Bullet<BulletBoss5>(Host.Prefab("BossBullet5")), mine, explosion));
             finalBoss.SetActive(false);
             Set(script, "finalBoss", finalBoss);
         }

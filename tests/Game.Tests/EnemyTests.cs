@@ -266,10 +266,7 @@ public class EnemyTests
             boss.transform.position = Vector3.zero;
             Host.Step(2);
             Assert.Equal(9, hull.shieldNum);
-            boss.transform.position = new Vector3(0, 9, 0);
-            Host.Step(2);
-            boss.transform.position = Vector3.zero;
-            Host.Step(2);
+            Play.TouchAgain(boss);
             Assert.Equal(9, hull.shieldNum);
         }
     }

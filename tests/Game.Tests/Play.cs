@@ -36,4 +36,13 @@ static class Play
     public static GameObject[] Named(string name) => Host.Objects().Where(g => g.name == name && g.activeInHierarchy).ToArray();
 
     public static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+
+    /// <summary>Takes an enemy off the ship at the origin and puts it back, so it touches it anew.</summary>
+    public static void TouchAgain(GameObject enemy)
+    {
+        enemy.transform.position = new Vector3(9, 9, 0);
+        Host.Step(2);
+        enemy.transform.position = Vector3.zero;
+        Host.Step(3);
+    }
 }

@@ -15,13 +15,7 @@ public class ShipTests
         return rock;
     }
 
-    static GameObject EnemyBullet<T>() where T : Component
-    {
-        GameObject bullet = Scenes.Body(Scenes.Obj("Bullet"), 0.15f, true);
-        bullet.layer = Scenes.EnemyBulletLayer;
-        bullet.AddComponent<T>();
-        return bullet;
-    }
+    static GameObject EnemyBullet<T>() where T : Component => Scenes.Bullet<T>(Scenes.Obj("Bullet"));
 
     [Fact]
     public void Hull_AContactCostsAShieldPointThenTheShipBlinksAndIgnoresContactsForTwoSeconds()
@@ -43,18 +37,12 @@ public class ShipTests
             blinked |= !sprite.enabled;
         }
         Assert.True(blinked);
-        rock.transform.position = new Vector3(9, 9, 0);
-        Host.Step(2);
-        rock.transform.position = Vector3.zero;
-        Host.Step(3);
+        Play.TouchAgain(rock);
         Assert.Equal(2, Hull.shieldNum);
 
         Host.StepSeconds(2);
         Assert.True(sprite.enabled);
-        rock.transform.position = new Vector3(9, 9, 0);
-        Host.Step(2);
-        rock.transform.position = Vector3.zero;
-        Host.Step(3);
+        Play.TouchAgain(rock);
         Assert.Equal(1, Hull.shieldNum);
     }
 
