@@ -25,10 +25,10 @@ public class SpaceShip : MonoBehaviour
     /// </summary>
     protected void Explode()
     {
-        GameObject obj = ObjectPool.current.GetObject(this.ExplosionPrefab);
-        obj.transform.position = base.transform.position;
-        obj.transform.rotation = base.transform.rotation;
-        obj.SetActive(true);
+        GameObject explosion = ObjectPool.current.GetObject(this.ExplosionPrefab);
+        explosion.transform.position = transform.position;
+        explosion.transform.rotation = transform.rotation;
+        explosion.SetActive(true);
     }
     public void Shooting()
     {
@@ -36,16 +36,16 @@ public class SpaceShip : MonoBehaviour
         // makes it fire.
         for (int i = 0; i < FirePos.Length; i++)
         {
-            GameObject bullets = ObjectPool.current.GetObject(this.BulletPrefab);
+            GameObject bullet = ObjectPool.current.GetObject(this.BulletPrefab);
 
-            if (bullets != null)
+            if (bullet != null)
             {
-                bullets.transform.position = FirePos[i].position;
-                bullets.transform.rotation = FirePos[i].rotation;
+                bullet.transform.position = FirePos[i].position;
+                bullet.transform.rotation = FirePos[i].rotation;
                 // Pooled bullets keep their old velocity, so it is cleared before reuse.
-                bullets.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
-                bullets.SetActive(true);
-                AudioCtrl.current.FireBullets(bullets.transform.position);
+                bullet.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
+                bullet.SetActive(true);
+                AudioCtrl.current.FireBullets(bullet.transform.position);
             }
         }
     }

@@ -18,10 +18,10 @@ public class SpaceShipEnemy : MonoBehaviour
 
     protected void Explode()
     {
-        GameObject gameObject = ObjectPool.current.GetObject(ExplosionPrefab);
-        gameObject.transform.position = base.transform.position;
-        gameObject.transform.rotation = base.transform.rotation;
-        gameObject.SetActive(value: true);
+        GameObject explosion = ObjectPool.current.GetObject(ExplosionPrefab);
+        explosion.transform.position = transform.position;
+        explosion.transform.rotation = transform.rotation;
+        explosion.SetActive(true);
     }
     /// <summary>
     /// Throws if FirePos was never filled, which happens when ShootDelay is zero.
@@ -63,7 +63,7 @@ public class SpaceShipEnemy : MonoBehaviour
         currentHP = MaxHP;
         if (this.ShootDelay != 0)
         {
-            base.InvokeRepeating("Shooting", 0.2f, ShootDelay);
+            InvokeRepeating("Shooting", 0.2f, ShootDelay);
         }
     }
     /// <summary>
@@ -71,6 +71,6 @@ public class SpaceShipEnemy : MonoBehaviour
     /// </summary>
     public void OnDisable()
     {
-        base.CancelInvoke("Shooting");
+        CancelInvoke("Shooting");
     }
 }
