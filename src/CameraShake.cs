@@ -14,7 +14,7 @@ public class CameraShake : MonoBehaviour
 
     void Awake()
     {
-        camTransform = GetComponent(typeof(Transform)) as Transform;    // 현재 카메라의 Transform을 불러오기
+        camTransform = transform;    // 현재 카메라의 Transform을 불러오기
     }
 
     /// <summary>

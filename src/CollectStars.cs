@@ -4,11 +4,11 @@ public class CollectStars : MonoBehaviour {
     Transform magnet;
     float radius;
     void Start () {
-        magnet = GetComponent<Transform>();
+        magnet = transform;
         // The trigger's scale equals the saved ma_value, so a larger value pulls coins from
         // farther away.
         radius = GameManager.current.data.ma_value;
-        magnet.transform.localScale = new Vector2(radius, radius);
+        magnet.localScale = new Vector2(radius, radius);
     }
     private void OnTriggerStay2D(Collider2D coll) {
         if (coll.tag == "Coin") {

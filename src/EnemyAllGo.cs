@@ -17,7 +17,7 @@ public class EnemyAllGo : MonoBehaviour {
         Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
 
         foreach (Enemy enemy in allEnemies){
-            enemy.GetComponent<Enemy>().enabled = false;
+            enemy.enabled = false;
         }
     }
 
@@ -40,7 +40,7 @@ public class EnemyAllGo : MonoBehaviour {
             Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
 
             foreach (Enemy enemy in allEnemies){
-                enemy.GetComponent<Enemy>().enabled = true;
+                enemy.enabled = true;
                 // Children are moved under the group's parent first, so destroying the group does
                 // not destroy them too.
                 enemy.transform.SetParent(transform.parent);

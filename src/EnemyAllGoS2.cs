@@ -15,14 +15,14 @@ public class EnemyAllGoS2 : MonoBehaviour {
         Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
 
         foreach (Enemy enemy in allEnemies){
-            enemy.GetComponent<Enemy>().enabled = false;
+            enemy.enabled = false;
         }
 
         // Each ship type has its own pass, so a child with both scripts is handled by both loops.
         Enemy02Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy02Ctrl>();
 
         foreach (Enemy02Ctrl enemy in allEnemies1){
-            enemy.GetComponent<Enemy02Ctrl>().enabled = false;
+            enemy.enabled = false;
         }
     }
 
@@ -47,12 +47,12 @@ public class EnemyAllGoS2 : MonoBehaviour {
             Enemy02Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy02Ctrl>();
 
             foreach (Enemy enemy in allEnemies){
-                enemy.GetComponent<Enemy>().enabled = true;
+                enemy.enabled = true;
                 enemy.transform.SetParent(transform.parent);
             }
             
             foreach (Enemy02Ctrl enemy in allEnemies1){
-                enemy.GetComponent<Enemy02Ctrl>().enabled = true;
+                enemy.enabled = true;
                 enemy.transform.SetParent(transform.parent);
             }
             // The group object is destroyed only after every ship has been moved out from under

@@ -15,7 +15,7 @@ public class EnemyAllGoS4 : MonoBehaviour {
         Enemy[] allEnemies = GetComponentsInChildren<Enemy>();
 
         foreach (Enemy enemy in allEnemies){
-            enemy.GetComponent<Enemy>().enabled = false;
+            enemy.enabled = false;
         }
 
         // Each type is switched off separately; a child with several scripts is hit by each
@@ -23,13 +23,13 @@ public class EnemyAllGoS4 : MonoBehaviour {
         Enemy01Ctrl[] allEnemies1 = GetComponentsInChildren<Enemy01Ctrl>();
 
         foreach (Enemy01Ctrl enemy in allEnemies1){
-            enemy.GetComponent<Enemy01Ctrl>().enabled = false;
+            enemy.enabled = false;
         }
 
         Enemy02Ctrl[] allEnemies2 = GetComponentsInChildren<Enemy02Ctrl>();
 
         foreach (Enemy02Ctrl enemy in allEnemies2){
-            enemy.GetComponent<Enemy02Ctrl>().enabled = false;
+            enemy.enabled = false;
         }
     }
 
@@ -55,17 +55,17 @@ public class EnemyAllGoS4 : MonoBehaviour {
             Enemy02Ctrl[] allEnemies2 = GetComponentsInChildren<Enemy02Ctrl>();
 
             foreach (Enemy enemy in allEnemies){
-                enemy.GetComponent<Enemy>().enabled = true;
+                enemy.enabled = true;
                 enemy.transform.SetParent(transform.parent);
             }
             
             foreach (Enemy01Ctrl enemy in allEnemies1){
-                enemy.GetComponent<Enemy01Ctrl>().enabled = true;
+                enemy.enabled = true;
                 enemy.transform.SetParent(transform.parent);
             }
 
             foreach (Enemy02Ctrl enemy in allEnemies2){
-                enemy.GetComponent<Enemy02Ctrl>().enabled = true;
+                enemy.enabled = true;
                 enemy.transform.SetParent(transform.parent);
             }
             // The group object is destroyed only after every ship has been moved out from under
