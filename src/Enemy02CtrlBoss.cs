@@ -49,14 +49,11 @@ public class Enemy02CtrlBoss : MonoBehaviour {
     /// the player, not chasing them exactly.
     /// </summary>
     private void FindNewDestination(){
-        float ran;
         float range = 3f;
 
         destination = target.position;
-        ran = Random.Range(-range, range);
-        destination.x += ran;
-        ran = Random.Range(-range, range);
-        destination.y += ran;
+        destination.x += Random.Range(-range, range);
+        destination.y += Random.Range(-range, range);
     }
 
     private void Update() {

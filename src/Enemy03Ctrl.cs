@@ -66,15 +66,12 @@ public class Enemy03Ctrl : MonoBehaviour {
     }
 
     private void FindNewDestination(){
-        float ran;
         // Points are up to 5 units from the player on each axis.
         float range = 5f;
 
         destination = target.position;
-        ran = Random.Range(-range, range);
-        destination.x += ran;
-        ran = Random.Range(-range, range);
-        destination.y += ran;
+        destination.x += Random.Range(-range, range);
+        destination.y += Random.Range(-range, range);
     }
 
     private void SpawnMine(){

@@ -31,14 +31,11 @@ public class Enemy07Ctrl : MonoBehaviour {
     }
 
     private void FindNewDestination(){
-        float ran;
         float range = 3f;
 
         destination = target.position;
-        ran = Random.Range(-range, range);
-        destination.x += ran;
-        ran = Random.Range(-range, range);
-        destination.y += ran;
+        destination.x += Random.Range(-range, range);
+        destination.y += Random.Range(-range, range);
     }
     
     private void Update(){
