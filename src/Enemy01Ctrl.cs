@@ -32,10 +32,10 @@ public class Enemy01Ctrl : MonoBehaviour {
     }
 
     private void Shoot(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefab);
-        testBullet.transform.position = spawnPoint.position;
-        testBullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPoint.position;
+        bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
     }
 }

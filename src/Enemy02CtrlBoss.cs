@@ -94,56 +94,56 @@ public class Enemy02CtrlBoss : MonoBehaviour {
     /// pooled position.
     /// </summary>
     private void ShootB1(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefab);
-        testBullet.transform.position = spawnPointsB1.position;
-        testBullet.SetActive(true);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPointsB1.position;
+        bullet.SetActive(true);
         // Impulse adds bulletSpeed straight away as velocity change scaled by mass, with no
         // build-up.
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(0, 1, 0) * bulletSpeed, ForceMode2D.Impulse);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(0, 1, 0) * bulletSpeed, ForceMode2D.Impulse);
     }
     private void ShootB2(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefab);
-        testBullet.transform.position = spawnPointsB2.position;
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(0, -1, 0) * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPointsB2.position;
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(0, -1, 0) * bulletSpeed, ForceMode2D.Impulse);
     }
     private void ShootB3(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefab);
-        testBullet.transform.position = spawnPointsB3.position;
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1, 0, 0) * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPointsB3.position;
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1, 0, 0) * bulletSpeed, ForceMode2D.Impulse);
     }
     private void ShootB4(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefab);
-        testBullet.transform.position = spawnPointsB4.position;
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(1, 0f, 0f) * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPointsB4.position;
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(1, 0f, 0f) * bulletSpeed, ForceMode2D.Impulse);
     }
 
     //small
     private void ShootS1(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefabSmall);
-        testBullet.transform.position = spawnPointsS1.position;
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1, 1, 0) * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
+        bullet.transform.position = spawnPointsS1.position;
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1, 1, 0) * bulletSpeed, ForceMode2D.Impulse);
     }
     private void ShootS2(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefabSmall);
-        testBullet.transform.position = spawnPointsS2.position;
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(1, 1, 0) * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
+        bullet.transform.position = spawnPointsS2.position;
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(1, 1, 0) * bulletSpeed, ForceMode2D.Impulse);
     }
     private void ShootS3(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefabSmall);
-        testBullet.transform.position = spawnPointsS3.position;
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(1, -1, 0) * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
+        bullet.transform.position = spawnPointsS3.position;
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(1, -1, 0) * bulletSpeed, ForceMode2D.Impulse);
     }
     private void ShootS4(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefabSmall);
-        testBullet.transform.position = spawnPointsS4.position;
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1, -1, 0) * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
+        bullet.transform.position = spawnPointsS4.position;
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(new Vector3(-1, -1, 0) * bulletSpeed, ForceMode2D.Impulse);
     }
 
     /// <summary>

@@ -63,12 +63,12 @@ public class Enemy07Ctrl : MonoBehaviour {
     }
 
     private void Shoot(){
-        GameObject testBullet = ObjectPool.current.GetObject(BulletPrefab);
-        testBullet.transform.position = spawnPoint.position;
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPoint.position;
         // Rotation is set before activation so the bullet sprite lines up with its flight from its
         // first frame.
-        testBullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
-        testBullet.SetActive(true);
-        testBullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
+        bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
     }
 }

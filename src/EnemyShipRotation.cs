@@ -22,10 +22,10 @@ public class EnemyShipRotation : MonoBehaviour {
 
             // Example: the ship directly above the player gives dif (0, 1) and an angle of 90
             // degrees.
-            float sr = Mathf.Atan2(dif.y, dif.x) * Mathf.Rad2Deg;
+            float angle = Mathf.Atan2(dif.y, dif.x) * Mathf.Rad2Deg;
             
             if(enemyShip){
-                enemyShip.rotation = Quaternion.AngleAxis(sr, Vector3.forward);
+                enemyShip.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
             } else{
                 // Once the ship child is destroyed, the holder has no further use and removes
                 // itself.

@@ -194,12 +194,12 @@ public class FastBossBehavio : MonoBehaviour
     {
         // Pool objects are positioned and rotated before SetActive so they never appear for a
         // frame at their old place.
-        GameObject Bullet = ObjectPool.current.GetObject(BulletPrefab);
-        Bullet.transform.position = spawnPoints.position;
-        Bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
-        Bullet.SetActive(true);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPoints.position;
+        bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
+        bullet.SetActive(true);
         // Impulse applies the whole velocity change at once; a pooled bullet's leftover velocity
         // is not cleared here, so it adds to the new one.
-        Bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
+        bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
     }
 }

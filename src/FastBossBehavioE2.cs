@@ -182,30 +182,30 @@ public class FastBossBehavioE2 : MonoBehaviour
     {
         // Positioned and rotated before activation so the pooled bullet does not appear at its
         // previous location.
-        GameObject Bullet = ObjectPool.current.GetObject(BulletPrefab);
-        Bullet.transform.position = spawnPoints.position;
-        Bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
-        Bullet.SetActive(true);
-        Bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefab);
+        bullet.transform.position = spawnPoints.position;
+        bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
     }
 
     void ShootS1()
     {
         // The small bullets share bulletSpeed with the main one.
-        GameObject Bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
-        Bullet.transform.position = spawnPointsS1.position;
-        Bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
-        Bullet.SetActive(true);
-        Bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
+        bullet.transform.position = spawnPointsS1.position;
+        bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
     }
 
     void ShootS2()
     {
-        GameObject Bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
-        Bullet.transform.position = spawnPointsS2.position;
-        Bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
-        Bullet.SetActive(true);
-        Bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
+        GameObject bullet = ObjectPool.current.GetObject(BulletPrefabSmall);
+        bullet.transform.position = spawnPointsS2.position;
+        bullet.transform.rotation = Quaternion.LookRotation(Vector3.forward, direction);
+        bullet.SetActive(true);
+        bullet.GetComponent<Rigidbody2D>().AddForce(direction.normalized * bulletSpeed, ForceMode2D.Impulse);
     }
 
     //Наказание для игрока если он столкнулся с боссом

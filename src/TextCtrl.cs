@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class TextCtrl : MonoBehaviour
 {
 
-    private int lc;
+    private int langNum;
 
     #region Public
     public Text btnContinue;
@@ -27,8 +27,8 @@ public class TextCtrl : MonoBehaviour
     void Start()
     {
         // GameManager.current and its data must already exist when this Start runs.
-        lc = GameManager.current.data.langNum;
-        Debug.Log("lc :"+lc);
+        langNum = GameManager.current.data.langNum;
+        Debug.Log("langNum :"+langNum);
         ChangeLanguage();
     }
     private void ChangeLanguage()
@@ -36,7 +36,7 @@ public class TextCtrl : MonoBehaviour
         // The codes are 1 Korean, 2 Japanese and 3 English. Any other value leaves the scene's
         // labels untouched. Every Text field used in the chosen branch must be assigned, or it
         // throws.
-        switch (lc)
+        switch (langNum)
         {
             case 1:
                 btnContinue.text = "계속";
