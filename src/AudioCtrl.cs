@@ -251,7 +251,7 @@ public class AudioCtrl : MonoBehaviour
         if (GameManager.current.effSound)
         {
             // UI sounds play at the world origin since they have no position of their own.
-            AudioSource.PlayClipAtPoint(playerAudio.buttonSound, new Vector3(0, 0, 0));
+            AudioSource.PlayClipAtPoint(playerAudio.buttonSound, Vector3.zero);
         }
     }
 
@@ -259,7 +259,7 @@ public class AudioCtrl : MonoBehaviour
     {
         if (GameManager.current.effSound)
         {
-            AudioSource.PlayClipAtPoint(playerAudio.introBtn, new Vector3(0, 0, 0));
+            AudioSource.PlayClipAtPoint(playerAudio.introBtn, Vector3.zero);
         }
     }
 
@@ -268,7 +268,7 @@ public class AudioCtrl : MonoBehaviour
         if (GameManager.current.effSound)
         {
             // Uses the same clip as introBtn.
-            AudioSource.PlayClipAtPoint(playerAudio.introBtn, new Vector3(0, 0, 0));
+            AudioSource.PlayClipAtPoint(playerAudio.introBtn, Vector3.zero);
         }
     }
 }

@@ -15,11 +15,11 @@ public class StartSnd : MonoBehaviour
     /// </summary>
     public void introSndBtn()
     {
-        AudioSource.PlayClipAtPoint(introSnd, new Vector3(0, 0, 0));
+        AudioSource.PlayClipAtPoint(introSnd, Vector3.zero);
     }    
     
     public void buttonSndBtn()
     {
-        AudioSource.PlayClipAtPoint(buttonSnd, new Vector3(0, 0, 0));
+        AudioSource.PlayClipAtPoint(buttonSnd, Vector3.zero);
     }
 }
